@@ -10,13 +10,30 @@ public enum GamepadButton {
 	B,
 	X,
 	Y,
-	LEFT_SHOULDER,
-	RIGHT_SHOULDER,
-	LEFT_THUMB,
-	RIGHT_THUMB,
+	LB,
+	RB,
+	L3,
+	R3,
 	START,
 	BACK,
-	DEBUG
+	LT,
+	RT,
+	HOME,
+	DPAD_X,
+	DPAD_Y,
+	LSTICK_LEFT,
+	LSTICK_RIGHT,
+	LSTICK_UP,
+	LSTICK_DOWN,
+	RSTICK_LEFT,
+	RSTICK_RIGHT,
+	RSTICK_UP,
+	RSTICK_DOWN,
+	LSTICK_X,
+	LSTICK_Y,
+	RSTICK_X,
+	RSTICK_Y,
+	NOBUTTON
 }
 
 public struct ButtonID{
@@ -35,4 +52,20 @@ public struct AxisID{
     public bool clamp;
     public bool nonExistant;
     public string displayName;
+}
+
+public enum GamepadSlot {
+	any,
+	player1,
+	player2,
+	player3,
+	player4,
+	player5,
+	player6,
+	player7,
+	player8,
+	player9,
+	player10,
+	player11,
+	keyboard
 }

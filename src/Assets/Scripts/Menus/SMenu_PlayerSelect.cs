@@ -1,5 +1,4 @@
 using UnityEngine;
-using sumo;
 using TMPro;
 
 public class SMenu_PlayerSelect : MonoBehaviour

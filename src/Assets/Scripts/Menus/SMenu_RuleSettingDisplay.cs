@@ -1,7 +1,5 @@
 using UnityEngine;
 using TMPro;
-using UnityEngine.UI;
-using sumo;
 
 public class Smenu_ruledisplay : MonoBehaviour
 {

@@ -860,7 +860,7 @@ public static class GinputMapper
         for (int i = 0; i <= 19; i++)
         {
             string buttonCode = string.Format("Joystick{0}Button{1}", slotIndex, i);
-            if (!string.IsNullOrEmpty(buttonCode) && Input.GetKeyDown((UnityGamepadKeyCode)Enum.Parse(typeof(UnityGamepadKeyCode), buttonCode)))
+            if (!string.IsNullOrEmpty(buttonCode) && Input.GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), buttonCode)))
             {
                 RemoveDuplicateButtonMaps(mapIndex, settingButton, i);
                 allGamepadMappings[mapIndex].SetButton(settingButton, i, 0, 0.0f, buttonDisplayName);

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BloodSquirter : MonoBehaviour {
+	public bool squirting;
+	public Renderer squirt;
+
+	void Update() {
+		squirt.enabled = squirting;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameCam : MonoBehaviour {
+	public static GameCam main;
+
+	void Awake() {
+		main = this;
+	}
+}
