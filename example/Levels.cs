@@ -11,6 +11,8 @@ public static partial class Levels
 	public static void Register()
 	{
 		Level("MenuScene", MenuScene);
+		Level("GamepadSetup", GamepadSetup);
+		Level("SResolutionExample", SResolutionExample);
 	}
 
 	static void Level(string name, System.Action build)
@@ -71,6 +73,6 @@ public static partial class Levels
 	{
 		GameObject music = Make("Music", null);
 		music.AddComponent<AudioSource>();
-		music.AddComponent<MusicScript>().playlist = new[] { Clip("Track 1 (blank)", 150f), Clip("Track 2 (blank)", 120f) };
+		music.AddComponent<MusicScript>().playlist = new[] { Clip("Track 1 (blank)", 10f), Clip("Track 2 (blank)", 8f) };
 	}
 }

@@ -50,7 +50,7 @@ public static class Program
 					Input.SetKey(rest, true);
 					Engine.Frame();
 					Input.SetKey(rest, false);
-					return "";
+					break;
 				case "hold":
 				case "release":
 					Input.SetKey(rest, command == "hold");

@@ -8,6 +8,7 @@ public class MenuCamScript : MonoBehaviour
 	void Start ()
 	{
 		motionBlurEnableTime = 0f;
+		ScreenScaler.AddCam(GetComponent<Camera>());
 	}
 
 	void Update () 

@@ -172,14 +172,14 @@ public class SResolution : MonoBehaviour
 
 		bool dummy = true;
 
-		if(PlayerPrefs.GetInt("SResolution_width", -1234) == -1234){
+		if(PlayerPrefs.GetInt("_SResolution_width", -1234) == -1234){
 			dummy = false;
 		}
 
 		if(dummy){
-			int wid = PlayerPrefs.GetInt("SResolution_width", 800);
-			int hel = PlayerPrefs.GetInt("SResolution_height", 600);
-			bool ful = (PlayerPrefs.GetInt("SResolution_fullscreen", 0) == 1);
+			int wid = PlayerPrefs.GetInt("_SResolution_width", 800);
+			int hel = PlayerPrefs.GetInt("_SResolution_height", 600);
+			bool ful = (PlayerPrefs.GetInt("_SResolution_fullscreen", 0) == 1);
 
 			SetResolutionImmediate(wid, hel, ful);
 		}

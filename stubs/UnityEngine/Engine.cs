@@ -145,7 +145,8 @@ namespace UnityEngine
 		public static string Screen()
 		{
 			var sb = new StringBuilder();
-			sb.AppendLine("== " + loadedLevel + " (frame " + Time.frameCount + ") ==");
+			sb.AppendLine("== " + loadedLevel + " (frame " + Time.frameCount + ", " + UnityEngine.Screen.width + "x" + UnityEngine.Screen.height
+				+ (UnityEngine.Screen.fullScreen ? " full screen" : " windowed") + ") ==");
 			foreach (Camera cam in Live<Camera>().Where(c => c.enabled).OrderBy(c => c.depth))
 			{
 				var rows = new SortedDictionary<int, List<(float, string)>>();
@@ -161,14 +162,21 @@ namespace UnityEngine
 					if (pro != null) text = pro.text;
 					text = (text ?? "").Replace("\n", " ").Trim();
 					if (text == "") continue;
-					int row = Math.Min(23, (int)((1f - v.y) * 24f));
+					float y = cam.rect.y + v.y * cam.rect.height;
+					if (r.GetComponent<Collider>() != null)
+						text += " <" + Mathf.RoundToInt((cam.rect.x + v.x * cam.rect.width) * UnityEngine.Screen.width) + ","
+							+ Mathf.RoundToInt(y * UnityEngine.Screen.height) + ">";
+					int row = Math.Min(47, (int)((1f - y) * 48f));
 					if (!rows.ContainsKey(row)) rows[row] = new List<(float, string)>();
 					rows[row].Add((v.x, text));
 				}
+				if (rows.Count == 0) continue;
 				sb.AppendLine("-- " + cam.name + " --");
 				foreach (var row in rows.Values)
 					sb.AppendLine("  " + string.Join("   ", row.OrderBy(i => i.Item1).Select(i => i.Item2)));
 			}
+			foreach (AudioSource a in Live<AudioSource>())
+				if (a.enabled && a.isPlaying) sb.AppendLine("-- playing: " + a.clip.name + " --");
 			if (GUILayout.shown.Count > 0)
 			{
 				sb.AppendLine("-- gui --");

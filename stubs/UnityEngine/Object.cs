@@ -69,7 +69,7 @@ namespace UnityEngine
 				bool engineType = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || (!engineType && !f.IsPublic)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute)) || (!engineType && !f.IsPublic)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}

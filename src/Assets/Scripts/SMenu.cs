@@ -174,7 +174,7 @@ public class SMenu : MonoBehaviour {
 			}
 		}
 
-		if(mouseAction>-5){	//wait for mouse action to resume after pressing a directional button
+		if(mouseAction>-5 && inputSource == GamepadSlot.keyboard){	//wait for mouse action to resume after pressing a directional button
 			Ray mousePos;
 			mousePos=Camera.main.ScreenPointToRay(Input.mousePosition);
 			for(int iter=0;iter<allSubItems.Count;iter++){
@@ -214,7 +214,7 @@ public class SMenu : MonoBehaviour {
 			}
 		}
 		
-		if(inputSource == GamepadSlot.keyboard && Kinput.GetKeyDown("Move") || Ginput.GetButtonDown(GamepadButton.A, inputSource) || (!mouseHitsment && Input.GetKeyDown("mouse 0") && MouseIsOverActive())){
+		if(inputSource == GamepadSlot.keyboard && Kinput.GetKeyDown("Move") || Ginput.GetButtonDown(GamepadButton.A, inputSource) || (inputSource == GamepadSlot.keyboard && !mouseHitsment && Input.GetKeyDown("mouse 0") && MouseIsOverActive())){
 			mouseAction = -10;
 			if(currentMenuItem.selectAction != ""){
 				if(currentMenuItem.selectAction == backAction){

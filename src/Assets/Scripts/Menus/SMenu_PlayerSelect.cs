@@ -113,7 +113,7 @@ public class SMenu_PlayerSelect : MonoBehaviour
 
 	bool JoinPressed (GamepadSlot joinSlot)
 	{
-		if (joinSlot == GamepadSlot.player1 || joinSlot == GamepadSlot.keyboard)
+		if (joinSlot == GamepadSlot.any || joinSlot == GamepadSlot.player1 || joinSlot == GamepadSlot.keyboard)
 		{
 			if (Kinput.GetKeyDown("Move"))
 			{
