@@ -1,0 +1,66 @@
+using UnityEngine;
+using Xunit;
+
+public class InputTests
+{
+	[Fact]
+	public void GamepadSetupWithoutPadsSaysSoAndEscapeGoesBack()
+	{
+		Input.PlugJoysticks();
+		Game.Start("GamepadSetup");
+		Assert.Contains("No gamepads detected", Game.Play("show"));
+		Assert.Contains("== MenuScene", Game.Play("key escape\nshow"));
+	}
+
+	[Fact]
+	public void SetMappingListensThroughEachButtonAndAxisAndTheMapReloadsAfterARestartUntilReset()
+	{
+		string screens = Game.MapPad();
+		Assert.Contains("There is no mapping data for this gamepad.", screens);
+		Assert.Contains("PRESS B", screens);
+		Assert.Contains("PRESS BACK", screens);
+		Assert.Contains("PUSH STICK-L UP", screens);
+		Assert.Contains("There is custom mapping data for this gamepad.", Game.Play("show"));
+
+		string restarted = Game.Restart("pads Xbox Pad\nkey joystick 1 button 7\nwait 30\naxis Joy1 Axis 2 1\nwait 10\nshow");
+		Assert.Contains("=>   RULES", restarted);
+
+		Assert.Contains("There is no mapping data for this gamepad.", Game.Click("RESET MAPPING"));
+		Assert.Equal(0, GinputMapper.CheckPadType("XBOX PAD"));
+	}
+
+	[Fact]
+	public void APadMovesThroughTheMainMenuOneStepPerPushAndChooses()
+	{
+		Game.MapPad();
+		Game.Start("MenuScene");
+		Game.Play("key joystick 1 button 7\nwait 30");
+		Assert.Contains("=>   RULES", Game.Play("axis Joy1 Axis 2 1\nwait 20\naxis Joy1 Axis 2 0\nshow"));
+		Assert.Contains("TARGET SCORE", Game.Play("key joystick 1 button 0\nwait 30\nshow"));
+		Assert.Contains("=>   RULES", Game.Play("key joystick 1 button 1\nwait 30\nshow"));
+	}
+
+	[Fact]
+	public void TheControlsMenuRebindsAKeyIgnoringTheChoosingPressAndTheBindingSurvivesARestart()
+	{
+		Game.Start("MenuScene");
+		Game.Play("key space\nwait 30\nkey down\nkey down\nkey down\nkey z\nwait 30\nkey right");
+		Assert.Matches("=>   OR <.*>   J$", Game.Row(Game.Play("key z\nwait 5\nshow"), "MOVE"));
+		Assert.Matches("=>   OR <.*>   Q$", Game.Row(Game.Play("key q\nwait 5\nshow"), "MOVE"));
+		Assert.Equal("Q", Kinput.GetKeyString("Move", false));
+
+		Assert.EndsWith("   Q", Game.Row(Game.Restart("key space\nwait 30\nkey down\nkey down\nkey down\nkey q\nwait 30\nshow"), "MOVE"));
+
+		Assert.EndsWith("   J", Game.Row(Game.Click("RESTORE DEFAULT KEYS"), "MOVE"));
+	}
+
+	[Fact]
+	public void AKeyboardPlayerJoinsThePlayerSelectWithMove()
+	{
+		Game.Start("MenuScene");
+		Game.Play("key space\nwait 30\nkey z\nwait 30");
+		string screen = Game.Play("key j\nwait 5\nshow");
+		Assert.Contains("<   >", screen);
+		Assert.Contains(GlobalJunk.GetName(GlobalJunk.GetLastCharaSelected(GamepadSlot.keyboard)), screen);
+	}
+}
