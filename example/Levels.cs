@@ -12,6 +12,8 @@ public static partial class Levels
 	{
 		Level("MenuScene", MenuScene);
 		Level("GamepadSetup", GamepadSetup);
+		Level("asdf", MatchLevel);
+		Level("MatchSetup", MatchSetupLevel);
 		Level("SResolutionExample", SResolutionExample);
 	}
 

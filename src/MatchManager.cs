@@ -252,6 +252,10 @@ public class MatchManager : MonoBehaviour
 		{
 			mapIndex = GetNextMap();
 		}
+		if (GlobalJunk.mapType >= 0 && GlobalJunk.mapType < maps.Length)
+		{
+			mapIndex = GlobalJunk.mapType;
+		}
 		GlobalJunk.lastMap = mapIndex;
 
 		if (!GlobalBuildStuff.trailerVersion)

@@ -25,6 +25,7 @@ static class Game
 	{
 		Engine.quit = false;
 		GlobalJunk.currentMenu = "pressstart";
+		GlobalJunk.useDefaultPlayerSetup = true;
 		Kinput.RestoreDefaults();
 		Program.Start(level);
 	}
@@ -34,7 +35,9 @@ static class Game
 	{
 		var output = new StringBuilder();
 		foreach (string line in commands.Split('\n')) output.Append(Program.Run(line));
-		Assert.Empty(Engine.exceptions);
+		string[] exceptions = Engine.exceptions.ToArray();
+		Engine.exceptions.Clear();
+		Assert.Empty(exceptions);
 		return output.ToString();
 	}
 
@@ -72,7 +75,7 @@ static class Game
 	{
 		Input.PlugJoysticks("Xbox Pad");
 		Start("GamepadSetup");
-		string screens = Click("GAMEPAD(Clone)");
+		string screens = Click("GAMEPAD");
 		if (screens.Contains("RESET MAPPING")) screens += Click("RESET MAPPING");
 		screens += Click("SET MAPPING");
 		foreach (int button in new[] { 0, 1, 2, 3, 4, 5, 7, 6 }) screens += Play("key joystick 1 button " + button + "\nwait 12\nshow");

@@ -155,7 +155,7 @@ namespace UnityEngine
 					if (!r.enabled || (cam.cullingMask & (1 << r.gameObject.layer)) == 0) continue;
 					Vector3 v = cam.WorldToViewportPoint(r.transform.position);
 					if (v.z < cam.nearClipPlane || v.z > cam.farClipPlane || v.x < 0 || v.x > 1 || v.y < 0 || v.y > 1) continue;
-					string text = r.gameObject.name;
+					string text = r.gameObject.name.Replace("(Clone)", "");
 					TextMesh mesh = r.GetComponent<TextMesh>();
 					TMPro.TextMeshPro pro = r.GetComponent<TMPro.TextMeshPro>();
 					if (mesh != null) text = mesh.text;

@@ -41,8 +41,10 @@ public class Bullet : MonoBehaviour {
 		while (travelled >= edge) {
 			travelled -= edge;
 			Player p = toNode.currentPlayer;
-			if (p != null && !p.dead && !(GlobalJunk.friendlyFireDisabled && p == shooter)) {
-				p.DieNow(fromNode.transform.position);
+			if (p != null && !p.dead) {
+				if (!(GlobalJunk.friendlyFireDisabled && p == shooter)) {
+					p.DieNow(fromNode.transform.position);
+				}
 				End();
 				return;
 			}

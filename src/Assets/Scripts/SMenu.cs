@@ -19,6 +19,7 @@ public class SMenu : MonoBehaviour {
 	public string startAction = "";
 
 	int inputWait = 2;
+	float idleTime = 0;
 	int mouseAction = 0;
 
 	public AudioSource sfx_Source;
@@ -90,7 +91,12 @@ public class SMenu : MonoBehaviour {
 		}
 		if(!activeMenu){
 			inputWait = 2;
+			idleTime = 0;
 			return;
+		}
+		idleTime += Time.deltaTime;
+		if(menuName == "pressstart" && idleTime > 30){	//title screen left untouched: the bots play in attract mode
+			StartAttractMode();
 		}
 
 		mainCam.position = Vector3.Lerp( mainCam.position, camTarget.position, Time.deltaTime * 10);
@@ -242,6 +248,21 @@ public class SMenu : MonoBehaviour {
 		return false;
 	}
 
+
+	void StartAttractMode(){
+		GlobalJunk.attractMode = true;
+		GlobalJunk.useDefaultPlayerSetup = false;
+		GlobalJunk.playercount = Random.Range(2, 5);
+		GlobalJunk.playerCharacters = new int[GlobalJunk.playercount];
+		GlobalJunk.playerGamepadSlots = new GamepadSlot[GlobalJunk.playercount];	//all any: bots
+		for(int iter=0;iter<GlobalJunk.playercount;iter++){
+			GlobalJunk.playerCharacters[iter]=iter;
+		}
+		for(int iter=0;iter<GlobalJunk.winCount.Length;iter++){
+			GlobalJunk.winCount[iter]=0;
+		}
+		Application.LoadLevel("asdf");
+	}
 
 	void PlaySound(AudioClip c){
 		sfx_Source.PlayOneShot(c);
