@@ -59,7 +59,8 @@ public class BulletTests
 
 	void Run()
 	{
-		Game.Play("wait 200");
+		for (int i = 0; i < 200; i++) Engine.Frame();
+		Assert.Empty(Engine.exceptions);
 		Assert.All(match.bullets, b => Assert.True(b == null));
 	}
 

@@ -67,10 +67,8 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) => Is(held, key);
 		public static bool GetKeyDown(KeyCode key) => Is(held, key) && !Is(before, key);
-		public static bool GetKeyUp(KeyCode key) => !Is(held, key) && Is(before, key);
 		public static bool GetKey(string name) => GetKey(Code(name));
 		public static bool GetKeyDown(string name) => GetKeyDown(Code(name));
-		public static bool GetKeyUp(string name) => GetKeyUp(Code(name));
 
 		public static float GetAxisRaw(string name)
 		{

@@ -18,11 +18,8 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
-		public static Vector3 left => new Vector3(-1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
-		public static Vector3 back => new Vector3(0, 0, -1);
 
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
@@ -177,8 +174,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
-		public Collider collider;
 	}
 
 	public struct Keyframe
@@ -225,7 +220,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random random = new System.Random();
-		public static void InitState(int seed) { random = new System.Random(seed); }
 		public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
 		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 	}

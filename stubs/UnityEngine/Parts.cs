@@ -84,8 +84,6 @@ namespace UnityEngine
 			}
 			if (near > far || near < 0 || near > maxDistance) return false;
 			hitInfo.point = ray.GetPoint(near);
-			hitInfo.distance = near;
-			hitInfo.collider = this;
 			return true;
 		}
 	}
@@ -118,7 +116,6 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public class Texture2D : Object { }
@@ -172,8 +169,6 @@ namespace UnityEngine
 		AnimationState playing;
 
 		public AnimationState this[string name] => states.TryGetValue(name, out AnimationState s) ? s : null;
-		public bool isPlaying => playing != null;
-		public bool IsPlaying(string name) => playing != null && playing.name == name;
 
 		public void AddClip(AnimationClip clip, string name) { states[name] = new AnimationState { name = name, length = clip.length }; }
 
