@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -22,9 +24,15 @@ public class InputTests
 		Assert.Contains("PUSH STICK-L UP", screens);
 		Assert.Contains("There is custom mapping data for this gamepad.", Game.Play("show"));
 
-		string restarted = Game.Restart("pads Xbox Pad\nkey joystick 1 button 7\nwait 30\naxis Joy1 Axis 2 1\nwait 10\nshow");
+		Game.Start("GamepadSetup");
+		string pad = Regex.Match(Game.Play("show"), @"GAMEPAD <(\d+),(\d+)>").Result("$1 $2");
+		string down = "axis Joy1 Axis 2 1\nwait 2\naxis Joy1 Axis 2 0\nwait 2\n";
+		string restarted = Game.Restart("pads Xbox Pad\nkey joystick 1 button 7\nwait 30\n" + down + "show\n" + down + down
+			+ "key joystick 1 button 0\nwait 30\n" + string.Concat(Enumerable.Repeat(down, 9)) + "key joystick 1 button 0\nwait 5\nmouse " + pad + "\nwait 2\nkey mouse 0\nwait 5\nshow");
 		Assert.Contains("=>   RULES", restarted);
+		Assert.Contains("There is custom mapping data for this gamepad.", restarted);
 
+		Game.Click("GAMEPAD");
 		Assert.Contains("There is no mapping data for this gamepad.", Game.Click("RESET MAPPING"));
 		Assert.Equal(0, GinputMapper.CheckPadType("XBOX PAD"));
 	}
