@@ -258,9 +258,6 @@ public class SMenu : MonoBehaviour {
 		for(int iter=0;iter<GlobalJunk.playercount;iter++){
 			GlobalJunk.playerCharacters[iter]=iter;
 		}
-		for(int iter=0;iter<GlobalJunk.winCount.Length;iter++){
-			GlobalJunk.winCount[iter]=0;
-		}
 		Application.LoadLevel("asdf");
 	}
 
