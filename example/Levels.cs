@@ -65,12 +65,6 @@ public static partial class Levels
 
 	static AudioClip Clip(string name, float length = 1f) => new AudioClip(name, length);
 
-	static Camera MakeCamera(string name, Transform parent, float x, float y, float z)
-	{
-		Camera cam = Make(name, parent, x, y, z).AddComponent<Camera>();
-		return cam;
-	}
-
 	static void Music()
 	{
 		GameObject music = Make("Music", null);

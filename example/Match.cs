@@ -45,7 +45,7 @@ public static partial class Levels
 		match.pauseScreenText = new Renderer[] { Label("HOLD RELOAD TO QUIT", view, 0f, 0f).GetComponent<Renderer>() };
 		foreach (Transform t in view) t.localPosition += Vector3.forward * 3f;
 
-		match.hudcam = MakeCamera("HUD Camera", null, 0f, -500f, -10f);
+		match.hudcam = Make("HUD Camera", null, 0f, -500f, -10f).AddComponent<Camera>();
 		match.hudcam.orthographic = true;
 		match.hudcam.depth = 1;
 		match.hudcam.enabled = false;
