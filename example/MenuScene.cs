@@ -110,7 +110,7 @@ public static partial class Levels
 		item.selectAction = selectAction;
 		item.leftAction = leftAction;
 		item.rightAction = rightAction;
-		item.mouseCollider = Box(label.gameObject, 6f, 0.8f);
+		item.mouseCollider = Box(label.gameObject, leftAction != "" ? 10f : 6f, 0.8f);
 		item.highlight = Sprite("=>", label.transform, -3.5f, 0f, false);
 		if (leftAction != "")
 		{

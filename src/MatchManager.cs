@@ -252,7 +252,7 @@ public class MatchManager : MonoBehaviour
 		{
 			mapIndex = GetNextMap();
 		}
-		if (GlobalJunk.mapType >= 0 && GlobalJunk.mapType < maps.Length)
+		if (GlobalJunk.mapType >= 0 && GlobalJunk.mapType < maps.Length && System.Array.Exists(maps[GlobalJunk.mapType].startingPositions, s => s.startPoints.Length == playercount))
 		{
 			mapIndex = GlobalJunk.mapType;
 		}

@@ -77,7 +77,9 @@ public class SMenu_playdisplay : MonoBehaviour {
 		}
 		
 		bool allArejoinedAreready=true;
-		GlobalJunk.playercount =0;
+		if(GlobalJunk.currentMenu=="play"){
+			GlobalJunk.playercount =0;
+		}
 		int joinedcount=0;
 		for(int iter=0;iter<allPlayerSelections.Length;iter++){
 			if(allPlayerSelections[iter].ready){

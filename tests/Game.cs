@@ -74,13 +74,20 @@ static class Game
 	public static string MapPad()
 	{
 		Input.PlugJoysticks("Xbox Pad");
+		return Remap(1, "SET MAPPING", 0, 1, 2, 3, 4, 5, 7, 6);
+	}
+
+	// On the gamepad setup screen, clicks the pad with this number and the item named, presses these of its buttons and pushes its stick up and down.
+	public static string Remap(int pad, string item, params int[] buttons)
+	{
 		Start("GamepadSetup");
-		string screens = Click("GAMEPAD");
-		if (screens.Contains("RESET MAPPING")) screens += Click("RESET MAPPING");
-		screens += Click("SET MAPPING");
-		foreach (int button in new[] { 0, 1, 2, 3, 4, 5, 7, 6 }) screens += Play("key joystick 1 button " + button + "\nwait 12\nshow");
-		screens += Play("wait 30\naxis Joy1 Axis 1 -1\nwait 2\naxis Joy1 Axis 1 0\nwait 32\nshow");
-		screens += Play("axis Joy1 Axis 2 -1\nwait 2\naxis Joy1 Axis 2 0\nwait 30\nshow");
+		Match at = Regex.Matches(Play("show"), @"GAMEPAD <(\d+),(\d+)>")[pad - 1];
+		string screens = Play("mouse " + at.Groups[1] + " " + at.Groups[2] + "\nwait 2\nkey mouse 0\nwait 30\nshow");
+		if (item == "SET MAPPING" && screens.Contains("RESET MAPPING")) screens += Click("RESET MAPPING");
+		screens += Click(item);
+		foreach (int button in buttons) screens += Play("key joystick " + pad + " button " + button + "\nwait 12\nshow");
+		screens += Play("wait 30\naxis Joy" + pad + " Axis 1 -1\nwait 2\naxis Joy" + pad + " Axis 1 0\nwait 32\nshow");
+		screens += Play("axis Joy" + pad + " Axis 2 -1\nwait 2\naxis Joy" + pad + " Axis 2 0\nwait 30\nshow");
 		return screens;
 	}
 }

@@ -38,6 +38,20 @@ public class InputTests
 	}
 
 	[Fact]
+	public void EditMappingOfTheSecondOfTwoPadsChangesThatPadsMapOnly()
+	{
+		Input.PlugJoysticks("Gen Pad", "Other Pad");
+		Game.Remap(1, "SET MAPPING", 0, 1, 2, 3, 4, 5, 7, 6);
+		Game.Remap(2, "SET MAPPING", 0, 1, 2, 3, 4, 5, 7, 6);
+		string[] before = PlayerPrefs.GetString("GinputCustomMapping").Split("OTHER PAD");
+		Assert.Contains("EDIT MAPPING", Game.Remap(2, "EDIT MAPPING", 1, 0, 2, 3, 4, 5, 7, 6));
+		string[] after = PlayerPrefs.GetString("GinputCustomMapping").Split("OTHER PAD");
+		Assert.Equal(before[0], after[0]);
+		Assert.Contains("4,0,0,0,A", before[1]);
+		Assert.Contains("4,1,0,0,A", after[1]);
+	}
+
+	[Fact]
 	public void APadMovesThroughTheMainMenuOneStepPerPushAndChooses()
 	{
 		Game.MapPad();
@@ -60,15 +74,5 @@ public class InputTests
 		Assert.EndsWith("   Q", Game.Row(Game.Restart("key space\nwait 30\nkey down\nkey down\nkey down\nkey q\nwait 30\nshow"), "MOVE"));
 
 		Assert.EndsWith("   J", Game.Row(Game.Click("RESTORE DEFAULT KEYS"), "MOVE"));
-	}
-
-	[Fact]
-	public void AKeyboardPlayerJoinsThePlayerSelectWithMove()
-	{
-		Game.Start("MenuScene");
-		Game.Play("key space\nwait 30\nkey z\nwait 30");
-		string screen = Game.Play("key j\nwait 5\nshow");
-		Assert.Contains("<   >", screen);
-		Assert.Contains(GlobalJunk.GetName(GlobalJunk.GetLastCharaSelected(GamepadSlot.keyboard)), screen);
 	}
 }

@@ -135,6 +135,43 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void AQuickMatchFromTheRulesMenuPlaysItsPlayersOnItsMap()
+	{
+		GlobalJunk.mapType = -1;
+		GlobalJunk.playercount = 2;
+		Game.Start("MenuScene");
+		Game.Play("key space\nwait 40\nkey down\nkey z\nwait 30\n" + string.Concat(Enumerable.Repeat("key down\n", 20)) + "key right\nkey down\nkey right\nkey z\nwait 5");
+		GlobalJunk.mapType = -1;
+		GlobalJunk.playercount = 2;
+		Assert.Equal(3, GlobalJunk.match.players.Length);
+		Assert.Equal(3, GlobalJunk.lastMap);
+	}
+
+	[Fact]
+	public void AMapChosenForAnEarlierMatchIsNotForcedOnOneItHasNoLayoutFor()
+	{
+		Game.Start("MatchSetup");
+		Game.Play("gui > #2\ngui START GAME\nwait 5");
+		Assert.Equal(0, GlobalJunk.lastMap);
+		Game.Play("key escape\nwait 5\nkey space\nwait 40\nkey z\nwait 30\nkey z\nkey z\nkey c\nkey c\nkey return\nwait 5");
+		GlobalJunk.mapType = -1;
+		Assert.Equal(3, GlobalJunk.match.players.Length);
+		Assert.NotEqual(0, GlobalJunk.lastMap);
+	}
+
+	[Fact]
+	public void APausedMatchHoldsItsBullets()
+	{
+		MatchManager match = StartDuel();
+		Game.Play("key z\nkey joystick 1 button 0\nwait 5\nkey v\nkey return\nwait 5");
+		Assert.True(match.paused);
+		Vector3 at = match.bullets[0].transform.position;
+		Game.Play("wait 300");
+		Assert.Equal(at, match.bullets[0].transform.position);
+		Assert.False(match.players[1].dead);
+	}
+
+	[Fact]
 	public void AnIdleTitleScreenStartsABotsMatchInAttractModeAndAPressEndsIt()
 	{
 		Game.Start("MenuScene");

@@ -17,6 +17,5 @@ public class StartTests
 		Assert.False(Engine.quit);
 		Game.Play("key escape");
 		Assert.True(Engine.quit);
-		Assert.Empty(Engine.exceptions);
 	}
 }

@@ -187,8 +187,8 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, LinuxPlayer, Android }
-	public enum CameraClearFlags { Skybox, SolidColor, Depth, Nothing }
-	public enum CursorLockMode { None, Locked, Confined }
+	public enum CameraClearFlags { Skybox, SolidColor }
+	public enum CursorLockMode { None, Locked }
 
 	public static class Application
 	{

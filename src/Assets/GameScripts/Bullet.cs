@@ -35,7 +35,7 @@ public class Bullet : MonoBehaviour {
 	}
 
 	void Update() {
-		if (ended || shooter == null) return;
+		if (ended || shooter == null || shooter.match.paused) return;
 		travelled += Speed * Time.deltaTime;
 		float edge = Vector3.Distance(fromNode.transform.position, toNode.transform.position);
 		while (travelled >= edge) {

@@ -241,6 +241,8 @@ public class GinputRemapper : MonoBehaviour {
 					if (padDisplays[currentPad].resetButton.Raycast(ray, out hit, 999f)) {
 						padDisplays[currentPad].resetText.text = "> EDIT MAPPING <";
 						if (Input.GetKeyDown("mouse 0")) {
+							GinputMapper.RemoveCustomMap(padDisplays[currentPad].padname);
+							currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 							remapState = "buttonListen";
 
 							currentButtonNameString = customButtonNames[0];
@@ -272,6 +274,8 @@ public class GinputRemapper : MonoBehaviour {
 					if (padDisplays[currentPad].resetButton.Raycast(ray, out hit, 999f)) {
 						padDisplays[currentPad].resetText.text = "> EDIT MAPPING <";
 						if (Input.GetKeyDown("mouse 0")) {
+							GinputMapper.RemoveCustomMap(padDisplays[currentPad].padname);
+							currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 							remapState = "buttonListen";
 
 							currentButtonNameString = customButtonNames[0];
