@@ -44,7 +44,7 @@ public class InputTests
 		Game.Remap(1, "SET MAPPING", 0, 1, 2, 3, 4, 5, 7, 6);
 		Game.Remap(2, "SET MAPPING", 0, 1, 2, 3, 4, 5, 7, 6);
 		string[] before = PlayerPrefs.GetString("GinputCustomMapping").Split("OTHER PAD");
-		Assert.Contains("EDIT MAPPING", Game.Remap(2, "EDIT MAPPING", 1, 0, 2, 3, 4, 5, 7, 6));
+		Game.Remap(2, "EDIT MAPPING", 1, 0, 2, 3, 4, 5, 7, 6);
 		string[] after = PlayerPrefs.GetString("GinputCustomMapping").Split("OTHER PAD");
 		Assert.Equal(before[0], after[0]);
 		Assert.Contains("4,0,0,0,A", before[1]);

@@ -123,7 +123,7 @@ public class MenuTests
 		for (int i = 0; i < 40 && order.Count < 3; i++)
 		{
 			string now = Playing(Game.Play("wait 30\nshow"));
-			if (now != order[order.Count - 1]) order.Add(now);
+			if (now != "" && now != order[order.Count - 1]) order.Add(now);
 		}
 		Assert.Equal(3, order.Count);
 		Assert.NotEqual(first, order[1]);

@@ -53,22 +53,19 @@ namespace UnityEngine
 
 	public abstract class Collider : Component
 	{
-		public bool enabled = true;
 		public abstract bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance);
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 
 		public override bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
-			if (!enabled || !gameObject.activeInHierarchy) return false;
+			if (!gameObject.activeInHierarchy) return false;
 			Vector3 o = transform.InverseTransformPoint(ray.origin);
 			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
-			o -= center;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, half = { size.x / 2f, size.y / 2f, size.z / 2f };
 			for (int i = 0; i < 3; i++)
