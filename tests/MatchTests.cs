@@ -148,6 +148,19 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void AQuickMatchAfterThePlayerSelectOrItsMatchPlaysItsOwnPlayers()
+	{
+		string toQuickMatch = "key escape\nwait 30\nkey down\nkey z\nwait 30\n" + string.Concat(Enumerable.Repeat("key down\n", 20));
+		Game.Start("MenuScene");
+		Game.Play("key space\nwait 40\nkey z\nwait 30\n" + toQuickMatch + "key z\nwait 5");
+		Assert.Equal(2, GlobalJunk.match.players.Length);
+		Game.Start("MenuScene");
+		Game.Play("key space\nwait 40\nkey z\nwait 30\nkey z\nkey z\nkey c\nkey return\nwait 5\nkey z\nwait 30\nkey escape\nwait 30\n" + toQuickMatch + "key right\nkey right\nkey right\nkey z\nwait 5");
+		GlobalJunk.playercount = 2;
+		Assert.Equal(3, GlobalJunk.match.players.Length);
+	}
+
+	[Fact]
 	public void AMapChosenForAnEarlierMatchIsNotForcedOnOneItHasNoLayoutFor()
 	{
 		Game.Start("MatchSetup");

@@ -477,6 +477,10 @@ public class SMenu : MonoBehaviour {
 			for(int iter=0;iter<GlobalJunk.winCount.Length;iter++){
 				GlobalJunk.winCount[iter]=0;
 			}
+			GlobalJunk.useDefaultPlayerSetup = true;
+			if(GlobalJunk.playercount<2){
+				GlobalJunk.playercount=2;
+			}
 			Application.LoadLevel("asdf");
 		}
 		if(actionString=="playerCountLess"){
