@@ -157,6 +157,9 @@ public class SMenu_playdisplay : MonoBehaviour {
 				
 				GlobalJunk.playerCharacters = new int[GlobalJunk.playercount];
 				GlobalJunk.playerGamepadSlots = new GamepadSlot[GlobalJunk.playercount];
+				for(int iter=0;iter<GlobalJunk.playercount;iter++){
+					GlobalJunk.playerCharacters[iter]=-1;
+				}
 				int selectionIter =0;
 				for(int iter=0;iter<allPlayerSelections.Length;iter++){
 					if(selectionIter<GlobalJunk.playercount){	//will not try to add more people than allowed

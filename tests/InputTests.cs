@@ -44,11 +44,15 @@ public class InputTests
 		Game.Remap(1, "SET MAPPING", 0, 1, 2, 3, 4, 5, 7, 6);
 		Game.Remap(2, "SET MAPPING", 0, 1, 2, 3, 4, 5, 7, 6);
 		string[] before = PlayerPrefs.GetString("GinputCustomMapping").Split("OTHER PAD");
-		Game.Remap(2, "EDIT MAPPING", 1, 0, 2, 3, 4, 5, 7, 6);
+		Game.Remap(2, "EDIT MAPPING");
+		foreach (int button in new[] { 1, 0, 2, 3, 4, 5, 7, 6 }) Game.Play("key joystick 2 button " + button + "\nwait 12");
+		Game.Play("wait 30\naxis Joy2 Axis 2 -0.1\naxis Joy2 Axis 1 1\nwait 2\naxis Joy2 Axis 1 0\naxis Joy2 Axis 2 0\nwait 32");
+		Game.Play("axis Joy2 Axis 2 -1\nwait 2\naxis Joy2 Axis 2 0\nwait 30");
 		string[] after = PlayerPrefs.GetString("GinputCustomMapping").Split("OTHER PAD");
 		Assert.Equal(before[0], after[0]);
 		Assert.Contains("4,0,0,0,A", before[1]);
 		Assert.Contains("4,1,0,0,A", after[1]);
+		Assert.Contains("19,1,False,True,STICK-L LEFT", after[1]);
 	}
 
 	[Fact]

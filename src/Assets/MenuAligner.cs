@@ -21,9 +21,10 @@ public class MenuAligner : MonoBehaviour
 			return;
 		}
 		//orient to point on screen
+		bool oldEnabled = cam.enabled;
 		cam.enabled = true;
 		Ray ray = cam.ScreenPointToRay (new Vector3 (pos.x * Screen.width, pos.y * Screen.height, 0.0f));
-		cam.enabled = false;
+		cam.enabled = oldEnabled;
 		RaycastHit hit = new RaycastHit ();
 		if (screenCollision.Raycast (ray, out hit, 999.0f))
 		{

@@ -4,6 +4,7 @@ public class MusicScript : MonoBehaviour
 {
 	public AudioClip[] playlist;
 	private int trackIndex;
+	private bool wasPlaying;
 
 	void Awake()
 	{
@@ -31,7 +32,7 @@ public class MusicScript : MonoBehaviour
 		{
 			GetComponent<AudioSource>().Stop ();
 		}
-		if (GlobalJunk.muteMusic == false && GetComponent<AudioSource>().time >= playlist[trackIndex].length)
+		if (GlobalJunk.muteMusic == false && wasPlaying && GetComponent<AudioSource>().isPlaying == false)
 		{
 			trackIndex ++;
 			if (trackIndex >= playlist.Length)
@@ -44,6 +45,7 @@ public class MusicScript : MonoBehaviour
 		{
 			PlayNow ();
 		}
+		wasPlaying = GetComponent<AudioSource>().isPlaying;
 	}
 
 	void PlayNow()

@@ -104,7 +104,9 @@ public class SResolution : MonoBehaviour
         // Change the screen resolution
         Screen.SetResolution(width, height, fullscreen, preferredRefreshRate);
         // Save resolution in case player exits app without manually accepting
-        SaveCurrentResolution();
+        PlayerPrefs.SetInt("_SResolution_width", width );
+        PlayerPrefs.SetInt("_SResolution_height", height );
+        PlayerPrefs.SetInt("_SResolution_fullscreen", fullscreen ? 1 : 0 );
     }
 
     public static void SetResolution(int width, int height, bool fullscreen, float resetTime, int preferredRefreshRate = 0)
@@ -127,7 +129,9 @@ public class SResolution : MonoBehaviour
         // Save resolution right away when no confirmation is required
         if (screenResetTime <= 0)
         {
-            SaveCurrentResolution();
+            PlayerPrefs.SetInt("_SResolution_width", width );
+            PlayerPrefs.SetInt("_SResolution_height", height );
+            PlayerPrefs.SetInt("_SResolution_fullscreen", fullscreen ? 1 : 0 );
         }
 
         

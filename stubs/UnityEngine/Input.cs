@@ -69,6 +69,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) => Is(held, key) && !Is(before, key);
 		public static bool GetKey(string name) => GetKey(Code(name));
 		public static bool GetKeyDown(string name) => GetKeyDown(Code(name));
+		public static bool anyKeyDown => held.Except(before).Any();
 
 		public static float GetAxisRaw(string name)
 		{

@@ -140,7 +140,7 @@ namespace UnityEngine
 			time += dt;
 			if (time >= clip.length)
 			{
-				time = clip.length;
+				time = 0f;
 				isPlaying = false;
 			}
 		}

@@ -189,6 +189,7 @@ public class GinputRemapper : MonoBehaviour {
 						currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 						if (buttonsToRemap.Length > 0) {
 							remapState = "buttonListen";
+							if (ButtonIsAxis(buttonsToRemap[0])) { remapState = "axisListen"; frameWait = 30; }
 
 							currentButtonNameString = customButtonNames[0];
 							listenButton = buttonsToRemap[0];
@@ -212,6 +213,7 @@ public class GinputRemapper : MonoBehaviour {
 						currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 						if (buttonsToRemap.Length > 0) {
 							remapState = "buttonListen";
+							if (ButtonIsAxis(buttonsToRemap[0])) { remapState = "axisListen"; frameWait = 30; }
 
 							currentButtonNameString = customButtonNames[0];
 							listenButton = buttonsToRemap[0];
@@ -244,6 +246,7 @@ public class GinputRemapper : MonoBehaviour {
 							GinputMapper.RemoveCustomMap(padDisplays[currentPad].padname);
 							currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 							remapState = "buttonListen";
+							if (ButtonIsAxis(buttonsToRemap[0])) { remapState = "axisListen"; frameWait = 30; }
 
 							currentButtonNameString = customButtonNames[0];
 							listenButton = buttonsToRemap[0];
@@ -277,6 +280,7 @@ public class GinputRemapper : MonoBehaviour {
 							GinputMapper.RemoveCustomMap(padDisplays[currentPad].padname);
 							currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 							remapState = "buttonListen";
+							if (ButtonIsAxis(buttonsToRemap[0])) { remapState = "axisListen"; frameWait = 30; }
 
 							currentButtonNameString = customButtonNames[0];
 							listenButton = buttonsToRemap[0];
@@ -333,10 +337,10 @@ public class GinputRemapper : MonoBehaviour {
 				float diff = axisStates[i] - axisStartingPoints[i];
 				if (diff < 0) {
 					diff *= -1;
-					foundInvert = true;
 				}
 				if (diff > 0.35f) {
 					foundAxis = i;
+					foundInvert = axisStates[i] < axisStartingPoints[i];
 				}
 			}
 			if (foundAxis != -1) {

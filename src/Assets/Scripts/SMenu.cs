@@ -95,6 +95,9 @@ public class SMenu : MonoBehaviour {
 			return;
 		}
 		idleTime += Time.deltaTime;
+		if(Input.anyKeyDown || mouseTest.magnitude>0){
+			idleTime = 0;
+		}
 		if(menuName == "pressstart" && idleTime > 30){	//title screen left untouched: the bots play in attract mode
 			StartAttractMode();
 		}

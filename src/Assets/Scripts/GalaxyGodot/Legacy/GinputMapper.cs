@@ -338,7 +338,7 @@ public static class GinputMapper
             g.SetButton(GamepadButton.LB, 4, 0, 0.0f, "L1");
             g.SetButton(GamepadButton.RB, 5, 0, 0.0f, "R1");
             g.SetButton(GamepadButton.L3, 10, 0, 0.0f, "L3");
-            g.SetButton(GamepadButton.R3, 9, 0, 0.0f, "R3");
+            g.SetButton(GamepadButton.R3, 11, 0, 0.0f, "R3");
             g.SetButton(GamepadButton.START, 9, 0, 0.0f, "OPTIONS");
             g.SetButton(GamepadButton.BACK, 8, 0, 0.0f, "SHARE");
             g.SetButton(GamepadButton.LT, 6, 0, 0.0f, "L2"); //LT and RT are mapped are axis 
@@ -754,7 +754,7 @@ public static class GinputMapper
     public static string GetButtonName(GamepadButton gpButton)
     {
         string s = "?";
-        if (allGamepadMappings != null) 
+        if (allGamepadMappings != null && allGamepadMappings.Count > 0) 
         {
             int i = allGamepadMappings.Count - 1;
 
@@ -771,7 +771,6 @@ public static class GinputMapper
 
         if (buttonImageReferences == null)
         {
-            buttonImageReferences = new GameObject();
             buttonImageReferences = (GameObject)GameObject.Instantiate(imgRefPrefab);
             GameObject.DontDestroyOnLoad(buttonImageReferences);
         }
