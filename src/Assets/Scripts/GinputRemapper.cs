@@ -189,7 +189,10 @@ public class GinputRemapper : MonoBehaviour {
 						currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 						if (buttonsToRemap.Length > 0) {
 							remapState = "buttonListen";
-							if (ButtonIsAxis(buttonsToRemap[0])) { remapState = "axisListen"; frameWait = 30; }
+							if (ButtonIsAxis(buttonsToRemap[0])) {
+								remapState = "axisListen";
+								frameWait = 30;
+							}
 
 							currentButtonNameString = customButtonNames[0];
 							listenButton = buttonsToRemap[0];
@@ -213,7 +216,10 @@ public class GinputRemapper : MonoBehaviour {
 						currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 						if (buttonsToRemap.Length > 0) {
 							remapState = "buttonListen";
-							if (ButtonIsAxis(buttonsToRemap[0])) { remapState = "axisListen"; frameWait = 30; }
+							if (ButtonIsAxis(buttonsToRemap[0])) {
+								remapState = "axisListen";
+								frameWait = 30;
+							}
 
 							currentButtonNameString = customButtonNames[0];
 							listenButton = buttonsToRemap[0];
@@ -246,7 +252,10 @@ public class GinputRemapper : MonoBehaviour {
 							GinputMapper.RemoveCustomMap(padDisplays[currentPad].padname);
 							currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 							remapState = "buttonListen";
-							if (ButtonIsAxis(buttonsToRemap[0])) { remapState = "axisListen"; frameWait = 30; }
+							if (ButtonIsAxis(buttonsToRemap[0])) {
+								remapState = "axisListen";
+								frameWait = 30;
+							}
 
 							currentButtonNameString = customButtonNames[0];
 							listenButton = buttonsToRemap[0];
@@ -280,7 +289,10 @@ public class GinputRemapper : MonoBehaviour {
 							GinputMapper.RemoveCustomMap(padDisplays[currentPad].padname);
 							currentMappingIndex = GinputMapper.NewEmptyMap(padDisplays[currentPad].padname);
 							remapState = "buttonListen";
-							if (ButtonIsAxis(buttonsToRemap[0])) { remapState = "axisListen"; frameWait = 30; }
+							if (ButtonIsAxis(buttonsToRemap[0])) {
+								remapState = "axisListen";
+								frameWait = 30;
+							}
 
 							currentButtonNameString = customButtonNames[0];
 							listenButton = buttonsToRemap[0];
