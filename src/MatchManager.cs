@@ -76,7 +76,7 @@ public class MatchManager : MonoBehaviour
 		int tries = 100;
 		while (!valid)
 		{
-			bool kill = true;
+			bool suitable = true;
 
 			m = Random.Range(0, maps.Length);
 			bool canDo = false;
@@ -89,12 +89,12 @@ public class MatchManager : MonoBehaviour
 			}
 			if (!canDo)
 			{
-				kill = false;
+				suitable = false;
 			}
 
 			if (!maps[m].allowInAttractMode && GlobalJunk.attractMode)
 			{
-				kill = false;
+				suitable = false;
 			}
 
 			tries--;
@@ -103,7 +103,7 @@ public class MatchManager : MonoBehaviour
 				valid = true;
 				Debug.Log("RANDOM MAP SELECTION BROKE");
 			}
-			if (kill)
+			if (suitable)
 			{
 				valid = true;
 			}
@@ -766,15 +766,15 @@ public class MatchManager : MonoBehaviour
 
 					if (GlobalJunk.attractMode)
 					{
-						bool noDead = true;
+						bool allDead = true;
 						for (int p = 0; p < players.Length; p++)
 						{
 							if (!players[p].dead)
 							{
-								noDead = false;
+								allDead = false;
 							}
 						}
-						if (noDead)
+						if (allDead)
 						{
 							GlobalJunk.attractMode = false;
 							Application.LoadLevel("MenuScene");

@@ -200,10 +200,10 @@ public class SMenu_playdisplay : MonoBehaviour {
 
 	int GetUnusedChara(){	//gets an unused character for a bot, starting at either end and stepping toward the other
 		int i =0;
-		int inter =1;
+		int step =1;
 		if(Random.Range(0,10)>5){
 			i=5;
-			inter = -1;
+			step = -1;
 		}
 		while(i >= 0 && i <= 5){
 			bool usedChara = false;
@@ -220,7 +220,7 @@ public class SMenu_playdisplay : MonoBehaviour {
 			if(!usedChara){
 				return i;
 			}
-			i+=inter;
+			i+=step;
 		}
 		return 5;	//all characters already used
 	}

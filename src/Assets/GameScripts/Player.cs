@@ -230,7 +230,7 @@ public class Player : MonoBehaviour
 		MapNode thisNode = currentMapNode.connectedNodes[faceNodeIndex];
 		MapNode prevnode = currentMapNode;
 		Vector3 thisDirection = aimdircheck;
-		bool canslick = false;
+		bool inSight = false;
 		bool ended = false;
 		int safe = 0;
 		while (ended == false && safe < 100)
@@ -240,7 +240,7 @@ public class Player : MonoBehaviour
 				if (thisNode.currentPlayer == otherPlayers[aiTarget])
 				{
 					ended = true;
-					canslick = true;
+					inSight = true;
 				}
 
 			thisDirection = (thisNode.transform.position - prevnode.transform.position).normalized;
@@ -257,7 +257,7 @@ public class Player : MonoBehaviour
 				}
 			}
 		}
-		return canslick;
+		return inSight;
 	}
 
 	public void DieNow()

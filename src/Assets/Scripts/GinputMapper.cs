@@ -126,9 +126,9 @@ public static class GinputMapper
 
         string[] lines = input.Split('\n');
 
-        int counter = 1 + (32 * 2);
+        int linesPerMap = 1 + (32 * 2);
 
-        for (int i = 0; i < lines.Length; i+= counter)
+        for (int i = 0; i < lines.Length; i+= linesPerMap)
         {
             GamepadMap m = new GamepadMap();
             m = new GamepadMap();
@@ -902,14 +902,14 @@ public static class GinputMapper
     }
 
 
-    public static bool[] GetMappedAxisData(int mapIndex, GamepadButton axisName)
+    public static bool[] GetMappedAxisData(int mapIndex, GamepadButton axisButton)
     {
         bool[] v = new bool[2];
 
         for (int i = 0; i < allGamepadMappings[mapIndex].axis.Length; i++)
         {
 			
-            if (allGamepadMappings[mapIndex].axis[i].button == axisName)
+            if (allGamepadMappings[mapIndex].axis[i].button == axisButton)
             {
                 v[0] = allGamepadMappings[mapIndex].axis[i].invert;
                 v[1] = allGamepadMappings[mapIndex].axis[i].clamp;

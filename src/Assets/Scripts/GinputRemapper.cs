@@ -63,12 +63,12 @@ public class GinputRemapper : MonoBehaviour {
 	}
 
 	void AdjustAxisData(GamepadButton axisbutton) {
-		bool[] datums = GinputMapper.GetMappedAxisData((int) padDisplays[currentPad].slot, axisbutton);
-		bool[] datums2 = new bool[2];
-		datums2[0] = GUILayout.Toggle(datums[0], "Invert");
-		datums2[1] = GUILayout.Toggle(datums[1], "Clamp");
-		if (datums[0] != datums2[0] || datums[1] != datums2[1]) {
-			GinputMapper.UpdateCustomAxisData(currentMappingIndex, axisbutton, datums2[0], datums2[1]);
+		bool[] axisData = GinputMapper.GetMappedAxisData((int) padDisplays[currentPad].slot, axisbutton);
+		bool[] newAxisData = new bool[2];
+		newAxisData[0] = GUILayout.Toggle(axisData[0], "Invert");
+		newAxisData[1] = GUILayout.Toggle(axisData[1], "Clamp");
+		if (axisData[0] != newAxisData[0] || axisData[1] != newAxisData[1]) {
+			GinputMapper.UpdateCustomAxisData(currentMappingIndex, axisbutton, newAxisData[0], newAxisData[1]);
 		}
 	}
 	string GetButtonName(GamepadButton button) {

@@ -53,7 +53,7 @@ public class SMenu : MonoBehaviour {
 		if(Kinput.IsReassigning()){	//quits before doing anything else
 			return;
 		}
-		bool mouseHitsment=false;	//stops clicks going through buttons
+		bool mouseClickUsed=false;	//stops clicks going through buttons
 		Vector3 mouseTest=new Vector3(Input.GetAxis("Mouse X"),Input.GetAxis("Mouse Y"),0);
 		if(mouseTest.magnitude>0.5f){
 			mouseAction=10;
@@ -73,11 +73,11 @@ public class SMenu : MonoBehaviour {
 		}
 		
 		if(currentMenuItem == null){
-			bool istrue=false;
+			bool found=false;
 			for(int t=0;t<startMenuItems.Length;t++){
-				if(!istrue && startMenuItems[t]!=null){
+				if(!found && startMenuItems[t]!=null){
 					currentMenuItem=startMenuItems[t];
-					istrue=true;
+					found=true;
 				}
 			}
 			if(currentMenuItem != null){
@@ -184,12 +184,12 @@ public class SMenu : MonoBehaviour {
 		}
 
 		if(mouseAction>-5 && inputSource == GamepadSlot.keyboard){	//wait for mouse action to resume after pressing a directional button
-			Ray mousePos;
-			mousePos=Camera.main.ScreenPointToRay(Input.mousePosition);
+			Ray mouseRay;
+			mouseRay=Camera.main.ScreenPointToRay(Input.mousePosition);
 			for(int iter=0;iter<allSubItems.Count;iter++){
 				if(allSubItems[iter].mouseCollider!=null){
 					RaycastHit rayHit=new RaycastHit();
-					if(allSubItems[iter].mouseCollider.Raycast(mousePos,out rayHit,999f)){
+					if(allSubItems[iter].mouseCollider.Raycast(mouseRay,out rayHit,999f)){
 						if(!allSubItems[iter].highlighted){
 							PlaySound(sfx_highlight);
 							currentMenuItem.highlighted = false;
@@ -200,22 +200,22 @@ public class SMenu : MonoBehaviour {
 				}
 				if(allSubItems[iter].mouseColliderLeft!=null){
 					RaycastHit rayHit=new RaycastHit();
-					if(allSubItems[iter].mouseColliderLeft.Raycast(mousePos,out rayHit,999f)){
+					if(allSubItems[iter].mouseColliderLeft.Raycast(mouseRay,out rayHit,999f)){
 						if(Input.GetKeyDown("mouse 0")){
 							if(currentMenuItem.leftAction != ""){
 								MenuAction(currentMenuItem.leftAction);
-								mouseHitsment=true;
+								mouseClickUsed=true;
 							}
 						}
 					}
 				}
 				if(allSubItems[iter].mouseColliderRight!=null){
 					RaycastHit rayHit=new RaycastHit();
-					if(allSubItems[iter].mouseColliderRight.Raycast(mousePos,out rayHit,999f)){
+					if(allSubItems[iter].mouseColliderRight.Raycast(mouseRay,out rayHit,999f)){
 						if(Input.GetKeyDown("mouse 0")){
 							if(currentMenuItem.rightAction != ""){
 								MenuAction(currentMenuItem.rightAction);
-								mouseHitsment=true;
+								mouseClickUsed=true;
 							}
 						}
 					}
@@ -223,7 +223,7 @@ public class SMenu : MonoBehaviour {
 			}
 		}
 		
-		if(inputSource == GamepadSlot.keyboard && Kinput.GetKeyDown("Move") || Ginput.GetButtonDown(GamepadButton.A, inputSource) || (inputSource == GamepadSlot.keyboard && !mouseHitsment && Input.GetKeyDown("mouse 0") && MouseIsOverActive())){
+		if(inputSource == GamepadSlot.keyboard && Kinput.GetKeyDown("Move") || Ginput.GetButtonDown(GamepadButton.A, inputSource) || (inputSource == GamepadSlot.keyboard && !mouseClickUsed && Input.GetKeyDown("mouse 0") && MouseIsOverActive())){
 			mouseAction = -10;
 			if(currentMenuItem.selectAction != ""){
 				if(currentMenuItem.selectAction == backAction){
@@ -242,10 +242,10 @@ public class SMenu : MonoBehaviour {
 		if(!currentMenuItem.mouseCollider){	//selectable has no collider, therefore cursor should be able to always select it
 			return true;
 		}
-		Ray mousePos;
-		mousePos=Camera.main.ScreenPointToRay(Input.mousePosition);
+		Ray mouseRay;
+		mouseRay=Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit rayHit=new RaycastHit();
-		if(currentMenuItem.mouseCollider.Raycast(mousePos,out rayHit,999f)){
+		if(currentMenuItem.mouseCollider.Raycast(mouseRay,out rayHit,999f)){
 			return true;
 		}
 		return false;

@@ -174,18 +174,18 @@ public class SResolution : MonoBehaviour
 
 		SetWindowedResolutions ();
 
-		bool dummy = true;
+		bool hasSavedResolution = true;
 
 		if(PlayerPrefs.GetInt("_SResolution_width", -1234) == -1234){
-			dummy = false;
+			hasSavedResolution = false;
 		}
 
-		if(dummy){
-			int wid = PlayerPrefs.GetInt("_SResolution_width", 800);
-			int hel = PlayerPrefs.GetInt("_SResolution_height", 600);
-			bool ful = (PlayerPrefs.GetInt("_SResolution_fullscreen", 0) == 1);
+		if(hasSavedResolution){
+			int width = PlayerPrefs.GetInt("_SResolution_width", 800);
+			int height = PlayerPrefs.GetInt("_SResolution_height", 600);
+			bool fullscreen = (PlayerPrefs.GetInt("_SResolution_fullscreen", 0) == 1);
 
-			SetResolutionImmediate(wid, hel, ful);
+			SetResolutionImmediate(width, height, fullscreen);
 		}
 
 

@@ -5,16 +5,16 @@ public class ShadowScript : MonoBehaviour {
 	public Transform followObj;
 
 	void Start(){
-		bool dummy = false;
+		bool keepShadow = false;
 		if(GlobalBuildStuff.isOuya){
-			dummy = true;
+			keepShadow = true;
 		}
 
 		if(QualitySettings.GetQualityLevel() <= 1){
-			dummy = true;
+			keepShadow = true;
 		}
 
-		if(dummy){
+		if(keepShadow){
 			transform.parent = null;
 			transform.localEulerAngles = new Vector3(90, 0, 0);
 		}else{

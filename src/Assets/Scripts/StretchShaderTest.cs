@@ -3,13 +3,13 @@ using UnityEngine;
 public class StretchShaderTest : MonoBehaviour {
 
 	Vector3 lastPos, lastDiff = Vector3.zero;
-	Material[] m;
+	Material[] materials;
 	int steps;
 
 	// Use this for initialization
 	void Start () {
 		lastPos = transform.position;
-		m = GetComponent<Renderer>().materials;
+		materials = GetComponent<Renderer>().materials;
 	}
 	
 	// Update is called once per frame
@@ -28,8 +28,8 @@ public class StretchShaderTest : MonoBehaviour {
 		if(steps >= 1 && steps < 3){
 			diff = lastDiff * 0.25f;
 		}
-		for(int i=0;i<m.Length;i++){
-			m[i].SetVector("_StretchDir", new Vector4(diff.x, diff.y, diff.z, 0));
+		for(int i=0;i<materials.Length;i++){
+			materials[i].SetVector("_StretchDir", new Vector4(diff.x, diff.y, diff.z, 0));
 		}
 
 

@@ -547,7 +547,7 @@ public class SMenu_PlayerSelect : MonoBehaviour
 		}
 		else if (joined == true)
 		{
-			string numbAppend = "";
+			string namePrefix = "";
 
 			int lastNumber = 0;
 			int thisNumber = 0;
@@ -568,10 +568,10 @@ public class SMenu_PlayerSelect : MonoBehaviour
 
 			if (lastNumber == thisNumber && pCount >= 2)
 			{
-				numbAppend = "AND ";
+				namePrefix = "AND ";
 			}
 
-			nameText.SetText(numbAppend+GlobalJunk.GetName(chara));
+			nameText.SetText(namePrefix+GlobalJunk.GetName(chara));
 
 			if (limitThisToOnePerChara == false)
 			{

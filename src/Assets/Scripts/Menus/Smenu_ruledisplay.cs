@@ -430,36 +430,36 @@ public class Smenu_ruledisplay : MonoBehaviour
 
 		if (thingToCheck == "quality")
 		{
-			int qualnumbers = QualitySettings.GetQualityLevel();
+			int qualityLevel = QualitySettings.GetQualityLevel();
 
 			settingTextA.text = "?";
 			
-			if (qualnumbers == 0) 
+			if (qualityLevel == 0) 
 			{
 				settingTextA.text = Polyglot.GetString("Q_FASTEST");
 			}
 
-			if (qualnumbers == 1) 
+			if (qualityLevel == 1) 
 			{
 				settingTextA.text = Polyglot.GetString("Q_FAST");
 			}
 
-			if (qualnumbers == 2) 
+			if (qualityLevel == 2) 
 			{
 				settingTextA.text = Polyglot.GetString("Q_SIMPLE");
 			}
 
-			if (qualnumbers == 3) 
+			if (qualityLevel == 3) 
 			{
 				settingTextA.text = Polyglot.GetString("Q_GOOD");
 			}
 
-			if (qualnumbers == 4) 
+			if (qualityLevel == 4) 
 			{
 				settingTextA.text = Polyglot.GetString("Q_BEAUTIFUL");
 			}
 
-			if (qualnumbers == 5) 
+			if (qualityLevel == 5) 
 			{
 				settingTextA.text = Polyglot.GetString("Q_FANTASTIC");
 			}
