@@ -497,7 +497,7 @@ public class Player : MonoBehaviour
 				if (shotFoot == false || shotFootWait < 0f)
 				{
 					if (shotFoot)
-						shotFootWait = 0.5f;
+						shotFootWait = shotFootDelay;
 
 					if (currentMapNode.connectedNodes[faceMapNodeIndex].currentPlayer == null && match.BulletObstructing(currentMapNode, currentMapNode.connectedNodes[faceMapNodeIndex]) == false)
 					{
@@ -562,7 +562,7 @@ public class Player : MonoBehaviour
 					bulletCount++;
 					shellsLoaded++;
 					if (shotFoot)
-						shotFootWait = 0.5f;
+						shotFootWait = shotFootDelay;
 					if (bulletCount <= GlobalJunk.maxBullets)
 					{
 						sound.PlayOneShot(loadBulletSFX);
@@ -777,7 +777,7 @@ public class Player : MonoBehaviour
 			{
 				Cappy.cappy.RecordAudioClip(fastShotSFX.name, sound.transform.position);
 			}
-			shotFootWait = 0.5f;
+			shotFootWait = shotFootDelay;
 			animObj.GetComponent<Animation>().Play("shotEmpty");
 		}
 		if (GlobalJunk.earlyDrawBackfire)
@@ -798,7 +798,7 @@ public class Player : MonoBehaviour
 			if (shotFoot && shotFootWait > 0f)
 				return;
 			if (shotFoot)
-				shotFootWait = 0.5f;
+				shotFootWait = shotFootDelay;
 
 			if (bulletCount > 0)
 				if (gunEmpty == false || GlobalJunk.requireFullReload == false)
