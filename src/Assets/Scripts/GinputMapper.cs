@@ -115,7 +115,7 @@ public static class GinputMapper
     }
     static int MakeInt(string v)
     {
-        return Convert.ToInt32(v.Trim(), new CultureInfo("en-US")); ;
+        return Convert.ToInt32(v.Trim(), new CultureInfo("en-US"));
     }
 
     public static void LoadCustomMappings()
@@ -131,7 +131,6 @@ public static class GinputMapper
         for (int i = 0; i < lines.Length; i+= linesPerMap)
         {
             GamepadMap m = new GamepadMap();
-            m = new GamepadMap();
 
             m.customMap = true;
             m.AddName(lines[i]);
@@ -246,7 +245,6 @@ public static class GinputMapper
     public static int NewEmptyMap(string padname)
     {
         GamepadMap g = new GamepadMap();
-        g = new GamepadMap();
         g.customMap = true;
         g.AddName(padname);
 
@@ -771,7 +769,7 @@ public static class GinputMapper
 
         if (buttonImageReferences == null)
         {
-            buttonImageReferences = (GameObject)GameObject.Instantiate(imgRefPrefab);
+            buttonImageReferences = GameObject.Instantiate(imgRefPrefab);
             GameObject.DontDestroyOnLoad(buttonImageReferences);
         }
 

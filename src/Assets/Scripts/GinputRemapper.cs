@@ -40,7 +40,7 @@ public class GinputRemapper : MonoBehaviour {
 		padDisplays = new List<GamepadVis>();
 		string[] padnames = Input.GetJoystickNames();
 		for (int i=0; i<padnames.Length; i++) {
-			GameObject padObj = Instantiate(padObjectPrefab) as GameObject;
+			GameObject padObj = Instantiate(padObjectPrefab);
 			padObj.transform.position = Vector3.right * i * 5f;
 			if (i > 1) {
 				padObj.transform.position = Vector3.right * (i-2) * 5f - (Vector3.up * 2.5f);

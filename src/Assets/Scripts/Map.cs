@@ -21,7 +21,7 @@ public class Map : MonoBehaviour {
 			nodes[i].transform.localScale = Vector3.one;
 
 			// add dirt node
-			GameObject dirtnodeobj = Instantiate(dirtNodePrefab) as GameObject;
+			GameObject dirtnodeobj = Instantiate(dirtNodePrefab);
 			dirtnodeobj.transform.parent = nodes[i].transform;
 			dirtnodeobj.transform.localPosition = Vector3.zero + (Vector3.up * 0.005f);
 			dirtnodeobj.transform.localEulerAngles = new Vector3(0,Random.Range(-180f,180f),0);
@@ -29,7 +29,7 @@ public class Map : MonoBehaviour {
 			for (int j=0; j<nodes[i].connectedNodes.Length; j++) {
 				// add dirt path from node[i] to connectedNode[j]
 				if (!nodes[i].connectedNodes[j].initialised) {
-					GameObject dirtpathobj = Instantiate(dirtPathPrefab) as GameObject;
+					GameObject dirtpathobj = Instantiate(dirtPathPrefab);
 					dirtpathobj.transform.parent = transform;
 					Vector3 nodeToNodeVector = nodes[i].connectedNodes[j].transform.position - nodes[i].transform.position;
 					dirtpathobj.transform.position = nodes[i].transform.position + (nodeToNodeVector * 0.5f) + (Vector3.up * (0.0025f + Random.Range(0.0005f, -0.0005f)));
